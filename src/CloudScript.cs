@@ -1,0 +1,33 @@
+using UnityEngine;
+
+[System.Serializable]
+public class CloudScript : MonoBehaviour
+{
+    public float randomSize;
+
+    public float moveSpeed;
+
+    public virtual void Start()
+    {
+        randomSize = UnityEngine.Random.Range(2f, 4f);
+        moveSpeed = UnityEngine.Random.Range(1f, 1.5f);
+    }
+
+    public virtual void Update()
+    {
+        ((Component)this).transform.localScale = new Vector3(randomSize, randomSize, (float)1);
+        Vector3 position = ((Component)this).transform.position;
+        position.x -= Time.deltaTime * moveSpeed;
+        ((Component)this).transform.position = position;
+
+        if (((Component)this).transform.position.x >= (float)-6) return;
+
+        position = ((Component)this).transform.position;
+        position.y = UnityEngine.Random.Range(-3f, 4.5f);
+        ((Component)this).transform.position = position;
+
+        position = ((Component)this).transform.position;
+        position.x = 6f;
+        ((Component)this).transform.position = position;
+    }
+}

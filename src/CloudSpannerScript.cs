@@ -1,0 +1,32 @@
+using UnityEngine;
+
+[System.Serializable]
+public class CloudSpannerScript : MonoBehaviour
+{
+	// Prefabs
+	public GameObject[] clouds;
+
+	public float maxY;
+	public float minY;
+
+	public float firstSpawnAfter;
+	public float spawnEvery;
+
+	public CloudSpannerScript()
+	{
+		firstSpawnAfter = 1;
+		spawnEvery = 5;
+	}
+
+	public virtual void Start()
+	{
+		InvokeRepeating("SpanningClouds", firstSpawnAfter, spawnEvery);
+	}
+
+	public virtual void SpanningClouds()
+	{
+		spawnEvery = UnityEngine.Random.Range(3, 8);
+		Instantiate(clouds[UnityEngine.Random.Range(0, clouds.Length)], new Vector3(((Component)this).transform.position.x, UnityEngine.Random.Range(minY, maxY), (float)5), Quaternion.identity);
+	}
+
+}

@@ -1,0 +1,61 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+[System.Serializable]
+public class DragonScript_single : MonoBehaviour
+{
+    public float force;
+
+    private MainGame mainGameScript;
+
+    private GameObject deadSound;
+
+    private GameObject flyUpSound;
+
+    private GameObject particles;
+
+    private bool playerDead;
+
+    public Sounds sounds;
+
+    public DragonScript_single()
+    {
+        force = 5f;
+    }
+
+    public virtual void Start()
+    {
+        particles = (GameObject)Resources.Load("Particles_PlayerDies");
+        mainGameScript = (MainGame)GameObject.Find("MainGame").GetComponent("MainGame");
+    }
+
+    public virtual void Update()
+    {
+        if (Input.GetMouseButtonDown(0))
+        {
+            if (((Component)this).transform.position.y >= 4.5f || playerDead)
+                return;
+
+            sounds.PlayFlyUpSound();
+            ((Component)this).rigidbody2D.velocity = new Vector2(((Component)this).rigidbody2D.velocity.x, (float)0);
+            ((Component)this).rigidbody2D.AddForce(Vector2.up * force);
+        }
+    }
+
+    public virtual IEnumerator OnCollisionEnter2D(Collision2D coll)
+    {
+        if (coll.gameObject.tag == "Enemy")
+        {
+            ((Component)this).renderer.enabled = false;
+            playerDead = true;
+            ((Behaviour)((Component)this).gameObject.collider2D).enabled = false;
+            Instantiate(particles, ((Component)this).transform.position, Quaternion.identity);
+            sounds.PlayDeadSound();
+            yield return new WaitForSeconds(0.75f);
+            mainGameScript.GameOver();
+            PlayerPrefs.SetInt("numberOfTimesDied", PlayerPrefs.GetInt("numberOfTimesDied") + 1);
+            Destroy(((Component)this).gameObject);
+        }
+    }
+}

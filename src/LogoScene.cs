@@ -1,0 +1,16 @@
+using UnityEngine;
+
+[System.Serializable]
+public class LogoScene : MonoBehaviour
+{
+    public virtual void Start()
+    {
+        Application.targetFrameRate = 60;
+        Invoke("LoadMainMenu", (float)3);
+    }
+
+    public virtual void LoadMainMenu()
+    {
+        Application.LoadLevel("acc_mainMenuScene");
+    }
+}
