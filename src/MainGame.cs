@@ -101,6 +101,9 @@ public class MainGame : UnityEngine.MonoBehaviour {
         scoreInGame++;
         scoreInGame3DText.text = global::Boo.Lang.Runtime.RuntimeServices.op_Addition("Score\n", scoreInGame.ToString());
     }
+    public virtual void PlayerKilledADangerObject() {
+        UpdateScoreInGame();
+    }
     /// <summary>
     /// The ad object is looked up by name and must exist in the loaded scene; if it is absent no ad
     /// is shown.
@@ -127,8 +130,7 @@ public class MainGame : UnityEngine.MonoBehaviour {
         PostGamePopUp.SetActive(true);
     }
     /// <summary>
-    /// Chooses the more-games page by the stored appstore string; the enum value otherAppStores has
-    /// no branch, so those builds open nothing.
+    /// Chooses the more-games page by the stored appstore string.
     /// </summary>
     public virtual void OpenMoreGames() {
         if (UnityEngine.PlayerPrefs.GetString("appstore") == "google") {
@@ -151,6 +153,10 @@ public class MainGame : UnityEngine.MonoBehaviour {
                             } else {
                                 if (UnityEngine.PlayerPrefs.GetString("appstore") == "mobango") {
                                     UnityEngine.Application.OpenURL(UnityEngine.PlayerPrefs.GetString("moreGamesPage_mobango"));
+                                } else {
+                                    if (UnityEngine.PlayerPrefs.GetString("appstore") == "otherAppStores") {
+                                        UnityEngine.Application.OpenURL(UnityEngine.PlayerPrefs.GetString("moreGamesPage_otherAppStores"));
+                                    }
                                 }
                             }
                         }
@@ -160,6 +166,7 @@ public class MainGame : UnityEngine.MonoBehaviour {
         }
     }
     public virtual void Showleaderboards() {
+        UnityEngine.Social.ShowLeaderboardUI();
     }
     /// <summary>
     /// Same store lookup as OpenMoreGames, using the rateGameLink_ keys.
@@ -185,6 +192,10 @@ public class MainGame : UnityEngine.MonoBehaviour {
                             } else {
                                 if (UnityEngine.PlayerPrefs.GetString("appstore") == "mobango") {
                                     UnityEngine.Application.OpenURL(UnityEngine.PlayerPrefs.GetString("rateGameLink_mobango"));
+                                } else {
+                                    if (UnityEngine.PlayerPrefs.GetString("appstore") == "otherAppStores") {
+                                        UnityEngine.Application.OpenURL(UnityEngine.PlayerPrefs.GetString("rateGameLink_otherAppStores"));
+                                    }
                                 }
                             }
                         }

@@ -181,6 +181,10 @@ public class MainGame2Player : UnityEngine.MonoBehaviour {
                             } else {
                                 if (UnityEngine.PlayerPrefs.GetString("appstore") == "mobango") {
                                     UnityEngine.Application.OpenURL(UnityEngine.PlayerPrefs.GetString("moreGamesPage_mobango"));
+                                } else {
+                                    if (UnityEngine.PlayerPrefs.GetString("appstore") == "otherAppStores") {
+                                        UnityEngine.Application.OpenURL(UnityEngine.PlayerPrefs.GetString("moreGamesPage_otherAppStores"));
+                                    }
                                 }
                             }
                         }
@@ -190,6 +194,7 @@ public class MainGame2Player : UnityEngine.MonoBehaviour {
         }
     }
     public virtual void Showleaderboards() {
+        UnityEngine.Social.ShowLeaderboardUI();
     }
     public virtual void ShowRateGameLink() {
         if (UnityEngine.PlayerPrefs.GetString("appstore") == "google") {
@@ -212,6 +217,10 @@ public class MainGame2Player : UnityEngine.MonoBehaviour {
                             } else {
                                 if (UnityEngine.PlayerPrefs.GetString("appstore") == "mobango") {
                                     UnityEngine.Application.OpenURL(UnityEngine.PlayerPrefs.GetString("rateGameLink_mobango"));
+                                } else {
+                                    if (UnityEngine.PlayerPrefs.GetString("appstore") == "otherAppStores") {
+                                        UnityEngine.Application.OpenURL(UnityEngine.PlayerPrefs.GetString("rateGameLink_otherAppStores"));
+                                    }
                                 }
                             }
                         }

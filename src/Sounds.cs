@@ -22,6 +22,7 @@ public class Sounds : UnityEngine.MonoBehaviour {
     public UnityEngine.AudioSource flyUpSound;
     public UnityEngine.AudioSource deadSound;
     public UnityEngine.AudioSource scoreSound;
+    public UnityEngine.AudioSource dangerObjectDieSound;
     public Sounds() {
     }
     /// <summary>
@@ -32,6 +33,9 @@ public class Sounds : UnityEngine.MonoBehaviour {
     }
     public virtual void PlayDeadSound() {
         deadSound.Play();
+    }
+    public virtual void Play_DangerObjectDieSound() {
+        dangerObjectDieSound.Play();
     }
     public virtual void Main() {
     }
