@@ -28,7 +28,7 @@ namespace UnityEngine
         public static void Reset(string prefsPath)
         {
             scenes.Clear(); resources.Clear(); objects.Clear(); destroying.Clear(); timers.Clear();
-            quit = false; now = 0; Time.time = 0; levelToLoad = null;
+            quit = false; now = 0; levelToLoad = null;
             Physics2D.gravity = new Vector2(0, -9.81f);
             PlayerPrefs.Open(prefsPath);
             AndroidDevice.Reset();
@@ -80,7 +80,6 @@ namespace UnityEngine
                 foreach (var g in objects.ToArray()) foreach (var c in g.components.ToArray()) Send(c, "OnLevelWasLoaded", index);
             }
             now += Time.deltaTime;
-            Time.time = (float)now;
         }
 
         // Two objects touched: trigger messages where either 2D collider is a trigger, collision

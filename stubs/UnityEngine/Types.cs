@@ -27,7 +27,7 @@ namespace UnityEngine
 
     public struct Quaternion
     {
-        public float x, y, z, w;
+        public float w;
         public static Quaternion identity => new Quaternion { w = 1 };
     }
 
@@ -52,7 +52,6 @@ namespace UnityEngine
     // A 3D box collider: the box is its object's position and this size.
     public class Collider : Behaviour
     {
-        public bool isTrigger;
         public Vector3 size = new Vector3(1, 1, 1);
     }
 
@@ -113,7 +112,6 @@ namespace UnityEngine
     public static class Time
     {
         public const float deltaTime = 1f / 60;
-        public static float time { get; internal set; }
     }
 
     public static class Debug
