@@ -5,6 +5,6 @@ public class AudioDestroy : MonoBehaviour
 {
     public virtual void Start()
     {
-        Destroy(((Component)this).gameObject, ((Component)this).audio.clip.length);
+        Destroy(gameObject, audio.clip.length);
     }
 }

@@ -20,7 +20,7 @@ public class CharacterImage : MonoBehaviour
 
     public virtual void Start()
     {
-        characterImageRenderer = ((Component)this).renderer;
+        characterImageRenderer = renderer;
         InvokeRepeating("UpdateCharacterImage", rateToAnimateCharacter, rateToAnimateCharacter);
     }
 

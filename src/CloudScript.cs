@@ -15,19 +15,19 @@ public class CloudScript : MonoBehaviour
 
     public virtual void Update()
     {
-        ((Component)this).transform.localScale = new Vector3(randomSize, randomSize, (float)1);
-        Vector3 position = ((Component)this).transform.position;
+        transform.localScale = new Vector3(randomSize, randomSize, (float)1);
+        Vector3 position = transform.position;
         position.x -= Time.deltaTime * moveSpeed;
-        ((Component)this).transform.position = position;
+        transform.position = position;
 
-        if (((Component)this).transform.position.x >= (float)-6) return;
+        if (transform.position.x >= (float)-6) return;
 
-        position = ((Component)this).transform.position;
+        position = transform.position;
         position.y = UnityEngine.Random.Range(-3f, 4.5f);
-        ((Component)this).transform.position = position;
+        transform.position = position;
 
-        position = ((Component)this).transform.position;
+        position = transform.position;
         position.x = 6f;
-        ((Component)this).transform.position = position;
+        transform.position = position;
     }
 }

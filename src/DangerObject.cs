@@ -11,18 +11,18 @@ public class DangerObject : MonoBehaviour
 
     public virtual void Start()
     {
-        myTransform = ((Component)this).transform;
+        myTransform = transform;
     }
 
     public virtual void OnTriggerEnter(Collider collision)
     {
-        if (((UnityEngine.Object)((Component)collision).transform).name == "Bullet1(Clone)" || ((UnityEngine.Object)((Component)collision).transform).name == "Sword")
+        if (collision.transform.name == "Bullet1(Clone)" || collision.transform.name == "Sword")
         {
             GameObject.Find("Sounds").BroadcastMessage("Play_DangerObjectDieSound");
             Instantiate(Particles_dangerObjectDie, myTransform.position, Quaternion.identity);
             Instantiate(text_dangerObjectKillPoints, myTransform.position, myTransform.rotation);
             GameObject.Find("GeneralScripts").BroadcastMessage("PlayerKilledADangerObject");
-            Destroy(((Component)this).gameObject);
+            Destroy(gameObject);
         }
     }
 }

@@ -5,6 +5,6 @@ public class DontDestoryObjectBetweenLevels : MonoBehaviour
 {
     public virtual void Awake()
     {
-        DontDestroyOnLoad(((Component)((Component)this).transform).gameObject);
+        DontDestroyOnLoad(transform.gameObject);
     }
 }

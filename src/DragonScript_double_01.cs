@@ -40,23 +40,23 @@ public class DragonScript_double_01 : MonoBehaviour
 
     public virtual void Tapped()
     {
-        if (((Component)this).transform.position.y >= 4.5f) return;
+        if (transform.position.y >= 4.5f) return;
 
-        ((Component)this).rigidbody2D.velocity = new Vector2(((Component)this).rigidbody2D.velocity.x, (float)0);
-        ((Component)this).rigidbody2D.AddForce(Vector2.up * force);
+        rigidbody2D.velocity = new Vector2(rigidbody2D.velocity.x, (float)0);
+        rigidbody2D.AddForce(Vector2.up * force);
     }
 
     public virtual void OnTriggerEnter2D(Collider2D other)
     {
-        if (((Component)other).gameObject.tag == "Enemy")
+        if (other.gameObject.tag == "Enemy")
         {
             player1Dead = true;
             mainGame2PlayerScript.GameOver();
-            ((Behaviour)((Component)this).gameObject.collider2D).enabled = false;
-            ((Component)this).renderer.enabled = false;
+            gameObject.collider2D.enabled = false;
+            renderer.enabled = false;
             sounds.PlayDeadSound();
-            Instantiate(particles, ((Component)this).transform.position, Quaternion.identity);
-            Destroy(((Component)this).gameObject);
+            Instantiate(particles, transform.position, Quaternion.identity);
+            Destroy(gameObject);
         }
     }
 }

@@ -34,12 +34,12 @@ public class DragonScript_single : MonoBehaviour
     {
         if (Input.GetMouseButtonDown(0))
         {
-            if (((Component)this).transform.position.y >= 4.5f || playerDead)
+            if (transform.position.y >= 4.5f || playerDead)
                 return;
 
             sounds.PlayFlyUpSound();
-            ((Component)this).rigidbody2D.velocity = new Vector2(((Component)this).rigidbody2D.velocity.x, (float)0);
-            ((Component)this).rigidbody2D.AddForce(Vector2.up * force);
+            rigidbody2D.velocity = new Vector2(rigidbody2D.velocity.x, (float)0);
+            rigidbody2D.AddForce(Vector2.up * force);
         }
     }
 
@@ -47,15 +47,15 @@ public class DragonScript_single : MonoBehaviour
     {
         if (coll.gameObject.tag == "Enemy")
         {
-            ((Component)this).renderer.enabled = false;
+            renderer.enabled = false;
             playerDead = true;
-            ((Behaviour)((Component)this).gameObject.collider2D).enabled = false;
-            Instantiate(particles, ((Component)this).transform.position, Quaternion.identity);
+            gameObject.collider2D.enabled = false;
+            Instantiate(particles, transform.position, Quaternion.identity);
             sounds.PlayDeadSound();
             yield return new WaitForSeconds(0.75f);
             mainGameScript.GameOver();
             PlayerPrefs.SetInt("numberOfTimesDied", PlayerPrefs.GetInt("numberOfTimesDied") + 1);
-            Destroy(((Component)this).gameObject);
+            Destroy(gameObject);
         }
     }
 }

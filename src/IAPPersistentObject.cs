@@ -6,13 +6,13 @@ public class IAPPersistentObject : MonoBehaviour
     public virtual void TryToPurchaseProduct(string productId)
     {
         Debug.Log("################ IAP TryToPurchaseProduct() called: " + productId);
-        StoreBilling.purchaseProduct(productId, ((Component)this).gameObject.name);
+        StoreBilling.purchaseProduct(productId, gameObject.name);
     }
 
     public virtual void TryToRestorePurchases()
     {
         Debug.Log("################ IAP TryToRestorePurchases() called");
-        StoreBilling.restorePurchases(((Component)this).gameObject.name);
+        StoreBilling.restorePurchases(gameObject.name);
     }
 
     // The store's answers

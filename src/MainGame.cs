@@ -46,24 +46,24 @@ public class MainGame : UnityEngine.MonoBehaviour {
             if (UnityEngine.Physics.Raycast(ray, out rayCastHit)) {
                 // Buttons are matched by collider object name, so renaming one in the scene
                 // silently disables it.
-                if (((UnityEngine.Object)(rayCastHit.collider)).name == "playAgainButton") {
+                if (rayCastHit.collider.name == "playAgainButton") {
                     // Reloading the scene resets scoreInGame and rebuilds every object, which is
                     // how a new round starts.
                     UnityEngine.Application.LoadLevel("acc_mainGameScene");
                 } else {
-                    if (((UnityEngine.Object)(rayCastHit.collider)).name == "moreGamesButton") {
+                    if (rayCastHit.collider.name == "moreGamesButton") {
                         OpenMoreGames();
                     } else {
-                        if (((UnityEngine.Object)(rayCastHit.collider)).name == "leaderboardsButton") {
+                        if (rayCastHit.collider.name == "leaderboardsButton") {
                             Showleaderboards();
                         } else {
-                            if (((UnityEngine.Object)(rayCastHit.collider)).name == "rateGameButton") {
+                            if (rayCastHit.collider.name == "rateGameButton") {
                                 ShowRateGameLink();
                             } else {
-                                if (((UnityEngine.Object)(rayCastHit.collider)).name == "mainMenuButton") {
+                                if (rayCastHit.collider.name == "mainMenuButton") {
                                     UnityEngine.Application.LoadLevel("acc_mainMenuScene");
                                 } else {
-                                    if (((UnityEngine.Object)(rayCastHit.collider)).name == "galaxyClash2Promo") {
+                                    if (rayCastHit.collider.name == "galaxyClash2Promo") {
                                         UnityEngine.Debug.Log("promo button tapped");
                                         // A missing or unknown appstore value matches none of
                                         // these branches and the tap does nothing.
@@ -109,7 +109,7 @@ public class MainGame : UnityEngine.MonoBehaviour {
     /// is shown.
     /// </summary>
     public virtual void ShowChartBoostAd() {
-        if (((UnityEngine.Object)UnityEngine.GameObject.Find("ChartboostPersistentObject")) != ((UnityEngine.Object)null)) {
+        if (UnityEngine.GameObject.Find("ChartboostPersistentObject") != null) {
             UnityEngine.GameObject.Find("ChartboostPersistentObject").BroadcastMessage("ShowChartboostAd_invoked");
         }
     }

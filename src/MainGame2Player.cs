@@ -71,14 +71,14 @@ public class MainGame2Player : UnityEngine.MonoBehaviour {
         for (int k = 0; k < UnityEngine.Input.touchCount; k++) {
             ray = UnityEngine.Camera.main.ScreenPointToRay(UnityEngine.Input.GetTouch(k).position);
             if (UnityEngine.Physics.Raycast(ray, out rayCastHit)) {
-                if (((UnityEngine.Object)(rayCastHit.transform)).name == "player1TapDetectionBox") {
+                if (rayCastHit.transform.name == "player1TapDetectionBox") {
                     // Only the Began phase counts, so holding a finger down gives one flap rather
                     // than one per frame.
                     if (UnityEngine.Input.GetTouch(k).phase == UnityEngine.TouchPhase.Began) {
                         ProcessPlayer1Input();
                     }
                 } else {
-                    if (((UnityEngine.Object)(rayCastHit.transform)).name == "player2TapDetectionBox") {
+                    if (rayCastHit.transform.name == "player2TapDetectionBox") {
                         if (UnityEngine.Input.GetTouch(k).phase == UnityEngine.TouchPhase.Began) {
                             ProcessPlayer2Input();
                         }
@@ -89,19 +89,19 @@ public class MainGame2Player : UnityEngine.MonoBehaviour {
         if (UnityEngine.Input.GetMouseButtonDown(0)) {
             ray = UnityEngine.Camera.main.ScreenPointToRay(UnityEngine.Input.mousePosition);
             if (UnityEngine.Physics.Raycast(ray, out rayCastHit)) {
-                if (((UnityEngine.Object)(rayCastHit.collider)).name == "playAgainButton") {
+                if (rayCastHit.collider.name == "playAgainButton") {
                     UnityEngine.Application.LoadLevel("acc_mainGameScene2Player");
                 } else {
-                    if (((UnityEngine.Object)(rayCastHit.collider)).name == "moreGamesButton") {
+                    if (rayCastHit.collider.name == "moreGamesButton") {
                         OpenMoreGames();
                     } else {
-                        if (((UnityEngine.Object)(rayCastHit.collider)).name == "leaderboardsButton") {
+                        if (rayCastHit.collider.name == "leaderboardsButton") {
                             Showleaderboards();
                         } else {
-                            if (((UnityEngine.Object)(rayCastHit.collider)).name == "rateGameButton") {
+                            if (rayCastHit.collider.name == "rateGameButton") {
                                 ShowRateGameLink();
                             } else {
-                                if (((UnityEngine.Object)(rayCastHit.collider)).name == "mainMenuButton") {
+                                if (rayCastHit.collider.name == "mainMenuButton") {
                                     UnityEngine.Application.LoadLevel("acc_mainMenuScene");
                                 }
                             }

@@ -30,16 +30,16 @@ public class MainMenu : UnityEngine.MonoBehaviour {
             if (UnityEngine.Physics.Raycast(ray, out rayCastHit)) {
                 // This check is not part of the else chain, so the name tests below still run
                 // after it; they cannot match the same collider.
-                if (((UnityEngine.Object)(rayCastHit.collider)).name == "exitGameButton") {
+                if (rayCastHit.collider.name == "exitGameButton") {
                     DoExitGame();
                 }
-                if (((UnityEngine.Object)(rayCastHit.collider)).name == "1Player") {
+                if (rayCastHit.collider.name == "1Player") {
                     UnityEngine.Application.LoadLevel("acc_mainGameScene");
                 } else {
-                    if (((UnityEngine.Object)(rayCastHit.collider)).name == "2Player") {
+                    if (rayCastHit.collider.name == "2Player") {
                         UnityEngine.Application.LoadLevel("acc_mainGameScene2Player");
                     } else {
-                        if (((UnityEngine.Object)(rayCastHit.collider)).name == "removeAdsButton") {
+                        if (rayCastHit.collider.name == "removeAdsButton") {
                             // Purchase result arrives later through
                             // DoPurchaseSuccessfulImplementation or
                             // DoThingsWhenIAPUnsuccessfulOrCancelled; the in-progress popup stays
@@ -47,14 +47,14 @@ public class MainMenu : UnityEngine.MonoBehaviour {
                             UnityEngine.GameObject.Find("IAPPersistentObject").BroadcastMessage("TryToPurchaseProduct", "removeads");
                             inProgressPopup.SetActiveRecursively(true);
                         } else {
-                            if (((UnityEngine.Object)(rayCastHit.collider)).name == "restorePurchasesButton") {
+                            if (rayCastHit.collider.name == "restorePurchasesButton") {
                                 UnityEngine.Debug.Log("restore button");
                                 UnityEngine.GameObject.Find("IAPPersistentObject").BroadcastMessage("TryToRestorePurchases");
                                 inProgressPopup.SetActiveRecursively(true);
                             } else {
                                 // The success popup is dismissed by tapping the popup itself,
                                 // which needs its own collider.
-                                if (((UnityEngine.Object)(rayCastHit.collider)).name == "purchaseSuccessfulPopup") {
+                                if (rayCastHit.collider.name == "purchaseSuccessfulPopup") {
                                     purchaseSuccessfulPopup.SetActiveRecursively(false);
                                 }
                             }

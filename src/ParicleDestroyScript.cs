@@ -7,7 +7,7 @@ public class ParicleDestroyScript : UnityEngine.MonoBehaviour {
     }
     public virtual void Start() {
         // Removes the spawned effect after half a second so finished particles do not pile up.
-        UnityEngine.Object.Destroy(((UnityEngine.Component)(this)).gameObject, 0.5f);
+        UnityEngine.Object.Destroy(gameObject, 0.5f);
     }
     public virtual void Main() {
     }

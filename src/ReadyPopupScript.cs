@@ -14,7 +14,7 @@ public class ReadyPopupScript : UnityEngine.MonoBehaviour {
     public virtual void Update() {
         if (UnityEngine.Input.GetMouseButtonDown(0)) {
             // Destroy takes effect at the end of the frame, so the lines below still run.
-            UnityEngine.Object.Destroy(((UnityEngine.Component)(this)).gameObject);
+            UnityEngine.Object.Destroy(gameObject);
             UnityEngine.Object.Instantiate(spannerGameObject, new UnityEngine.Vector3(((float)(6)), ((float)(0)), ((float)(-5))), UnityEngine.Quaternion.identity);
             // One tap starts play: it spawns the object and turns gravity on at -30 on y.
             UnityEngine.Physics2D.gravity = new UnityEngine.Vector2(((float)(0)), ((float)(-30)));

@@ -17,11 +17,11 @@ public class ScoreScript : UnityEngine.MonoBehaviour {
     }
     public virtual void OnTriggerEnter2D(UnityEngine.Collider2D other) {
         // Only objects tagged Player score; other colliders pass through without effect.
-        if (((UnityEngine.Component)(((UnityEngine.Component)(other)).transform)).tag == "Player") {
-            UnityEngine.Object.Instantiate(scoreSound, ((UnityEngine.Component)this).transform.position, UnityEngine.Quaternion.identity);
+        if (other.transform.tag == "Player") {
+            UnityEngine.Object.Instantiate(scoreSound, transform.position, UnityEngine.Quaternion.identity);
             mainGameScript.UpdateScoreInGame();
             // Destroying the trigger after scoring makes sure each one scores at most once.
-            UnityEngine.Object.Destroy(((UnityEngine.Component)(this)).gameObject);
+            UnityEngine.Object.Destroy(gameObject);
         }
     }
     public virtual void Main() {
