@@ -32,7 +32,7 @@ public class ChartboostPersistentObject : MonoBehaviour
 
     public virtual void ShowChartboostAd()
     {
-        Invoke("ShowChartboostAd_invoked", (float)1);
+        Invoke("ShowChartboostAd_invoked", 1f);
     }
 
     public virtual void ShowChartboostAd_invoked()

@@ -15,12 +15,12 @@ public class CloudScript : MonoBehaviour
 
     public virtual void Update()
     {
-        transform.localScale = new Vector3(randomSize, randomSize, (float)1);
+        transform.localScale = new Vector3(randomSize, randomSize, 1f);
         Vector3 position = transform.position;
         position.x -= Time.deltaTime * moveSpeed;
         transform.position = position;
 
-        if (transform.position.x >= (float)-6) return;
+        if (transform.position.x >= -6f) return;
 
         position = transform.position;
         position.y = UnityEngine.Random.Range(-3f, 4.5f);

@@ -27,7 +27,7 @@ public class CloudSpannerScript : MonoBehaviour
 	{
 		spawnEvery = UnityEngine.Random.Range(3, 8);
 		Invoke("SpanningClouds", spawnEvery);
-		Instantiate(clouds[UnityEngine.Random.Range(0, clouds.Length)], new Vector3(transform.position.x, UnityEngine.Random.Range(minY, maxY), (float)5), Quaternion.identity);
+		Instantiate(clouds[UnityEngine.Random.Range(0, clouds.Length)], new Vector3(transform.position.x, UnityEngine.Random.Range(minY, maxY), 5f), Quaternion.identity);
 	}
 
 }

@@ -42,7 +42,7 @@ public class DragonScript_double_01 : MonoBehaviour
     {
         if (transform.position.y >= 4.5f) return;
 
-        rigidbody2D.velocity = new Vector2(rigidbody2D.velocity.x, (float)0);
+        rigidbody2D.velocity = new Vector2(rigidbody2D.velocity.x, 0f);
         rigidbody2D.AddForce(Vector2.up * force);
     }
 

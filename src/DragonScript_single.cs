@@ -38,7 +38,7 @@ public class DragonScript_single : MonoBehaviour
                 return;
 
             sounds.PlayFlyUpSound();
-            rigidbody2D.velocity = new Vector2(rigidbody2D.velocity.x, (float)0);
+            rigidbody2D.velocity = new Vector2(rigidbody2D.velocity.x, 0f);
             rigidbody2D.AddForce(Vector2.up * force);
         }
     }

@@ -6,7 +6,7 @@ public class LogoScene : MonoBehaviour
     public virtual void Start()
     {
         Application.targetFrameRate = 60;
-        Invoke("LoadMainMenu", (float)3);
+        Invoke("LoadMainMenu", 3f);
     }
 
     public virtual void LoadMainMenu()

@@ -235,7 +235,7 @@ public class MainGame2Player : UnityEngine.MonoBehaviour {
     public virtual void DoExitGame() {
         UnityEngine.Debug.Log("exit game tapped");
         UnityEngine.GameObject.Find("ChartboostPersistentObject").BroadcastMessage("ShowChartboostAd_invoked");
-        Invoke("ExitGameNow", ((float)(2)));
+        Invoke("ExitGameNow", 2f);
     }
     public virtual void ExitGameNow() {
         UnityEngine.Application.Quit();

@@ -69,7 +69,7 @@ public class MainMenu : UnityEngine.MonoBehaviour {
 	public virtual void DoExitGame() {
         UnityEngine.Debug.Log("exit game tapped");
         UnityEngine.GameObject.Find("ChartboostPersistentObject").BroadcastMessage("ShowChartboostAd_invoked");
-		Invoke("ExitGameNow", ((float)(2)));
+		Invoke("ExitGameNow", 2f);
 	}
 
 

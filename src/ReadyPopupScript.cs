@@ -9,15 +9,15 @@ public class ReadyPopupScript : UnityEngine.MonoBehaviour {
     public virtual void Awake() {
         // Gravity stays at zero while this popup is up, so the player hangs in place until the
         // first tap.
-        UnityEngine.Physics2D.gravity = new UnityEngine.Vector2(((float)(0)), ((float)(0)));
+        UnityEngine.Physics2D.gravity = new UnityEngine.Vector2(0f, 0f);
     }
     public virtual void Update() {
         if (UnityEngine.Input.GetMouseButtonDown(0)) {
             // Destroy takes effect at the end of the frame, so the lines below still run.
             UnityEngine.Object.Destroy(gameObject);
-            UnityEngine.Object.Instantiate(spannerGameObject, new UnityEngine.Vector3(((float)(6)), ((float)(0)), ((float)(-5))), UnityEngine.Quaternion.identity);
+            UnityEngine.Object.Instantiate(spannerGameObject, new UnityEngine.Vector3(6f, 0f, -5f), UnityEngine.Quaternion.identity);
             // One tap starts play: it spawns the object and turns gravity on at -30 on y.
-            UnityEngine.Physics2D.gravity = new UnityEngine.Vector2(((float)(0)), ((float)(-30)));
+            UnityEngine.Physics2D.gravity = new UnityEngine.Vector2(0f, -30f);
         }
     }
     public virtual void Main() {
