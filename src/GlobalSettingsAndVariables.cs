@@ -110,7 +110,7 @@ public class GlobalSettingsAndVariables : MonoBehaviour
 
     public virtual void Awake()
     {
-        PlayerPrefs.SetString("appstore", ((System.Enum) appstore).ToString());
+        PlayerPrefs.SetString("appstore", appstore.ToString());
         Debug.Log(PlayerPrefs.GetString("appstore"));
         PlayerPrefs.SetString("googlePlay_admobID", googlePlay_admobID);
         PlayerPrefs.SetString("amazon_admobID", amazon_admobID);

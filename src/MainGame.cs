@@ -29,7 +29,7 @@ public class MainGame : UnityEngine.MonoBehaviour {
         // Every load of this scene counts as one play, including reloads from the play-again
         // button.
         UnityEngine.PlayerPrefs.SetInt("numberOfTimesPlayed", UnityEngine.PlayerPrefs.GetInt("numberOfTimesPlayed") + 1);
-        UnityEngine.Debug.Log(((object)global::Boo.Lang.Runtime.RuntimeServices.op_Addition("############ numberOfTimesPlayed = ", ((object)(UnityEngine.PlayerPrefs.GetInt("numberOfTimesPlayed"))))));
+        UnityEngine.Debug.Log(global::Boo.Lang.Runtime.RuntimeServices.op_Addition("############ numberOfTimesPlayed = ", UnityEngine.PlayerPrefs.GetInt("numberOfTimesPlayed")));
         // A missing threshold key reads as 0, so the rate button then appears on the very first
         // play.
         if (UnityEngine.PlayerPrefs.GetInt("numberOfTimesPlayed") >= UnityEngine.PlayerPrefs.GetInt("numberOfTimesNeededToPlayForRateGameToAppear")) {

@@ -40,7 +40,7 @@ public class MainGame2Player : UnityEngine.MonoBehaviour {
         // Counts two-player rounds toward the same play total the one-player scene uses for the
         // rate button.
         UnityEngine.PlayerPrefs.SetInt("numberOfTimesPlayed", UnityEngine.PlayerPrefs.GetInt("numberOfTimesPlayed") + 1);
-        UnityEngine.Debug.Log(((object)global::Boo.Lang.Runtime.RuntimeServices.op_Addition("############ numberOfTimesPlayed = ", UnityEngine.PlayerPrefs.GetInt("numberOfTimesPlayed"))));
+        UnityEngine.Debug.Log(global::Boo.Lang.Runtime.RuntimeServices.op_Addition("############ numberOfTimesPlayed = ", UnityEngine.PlayerPrefs.GetInt("numberOfTimesPlayed")));
         if (UnityEngine.PlayerPrefs.GetInt("numberOfTimesPlayed") >= UnityEngine.PlayerPrefs.GetInt("numberOfTimesNeededToPlayForRateGameToAppear")) {
             rateGameButton.SetActiveRecursively(true);
         } else {
@@ -63,8 +63,8 @@ public class MainGame2Player : UnityEngine.MonoBehaviour {
         Player2Wins3DText.text = global::Boo.Lang.Runtime.RuntimeServices.op_Addition("Player2Wins\n", UnityEngine.PlayerPrefs.GetInt("Player2Wins").ToString());
         // Holds a snapshot of the static flags; GameOver reads them again before deciding the
         // winner.
-        player1dead = (global::DragonScript_double_01.player1Dead);
-        player2dead = (global::DragonScript_double_02.player2Dead);
+        player1dead = DragonScript_double_01.player1Dead;
+        player2dead = DragonScript_double_02.player2Dead;
     }
     public virtual void Update() {
         // Every touch is handled on its own, so both players can tap in the same frame.
@@ -122,8 +122,8 @@ public class MainGame2Player : UnityEngine.MonoBehaviour {
         // Disabling the tap boxes stops the raycasts from hitting them, so no flaps register after
         // the round ends.
         tapDetectionBoxes.SetActive(false);
-        player1dead = ((object)(global::DragonScript_double_01.player1Dead));
-        player2dead = ((object)(global::DragonScript_double_02.player2Dead));
+        player1dead = DragonScript_double_01.player1Dead;
+        player2dead = DragonScript_double_02.player2Dead;
         // A point goes only to the survivor; if both flags are true, neither count changes and no
         // winner popup shows.
         if (global::Boo.Lang.Runtime.RuntimeServices.ToBool(player1dead) && !global::Boo.Lang.Runtime.RuntimeServices.ToBool(player2dead)) {
